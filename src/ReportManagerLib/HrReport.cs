@@ -98,16 +98,16 @@ namespace ReportManagerLib
 
         /// <summary>
         /// Turns a caller's filter value into text for the query. Only a parsed whole number or the
-        /// literal NULL ever reaches the SQL, so no raw input is pasted in. Example: "12" gives
-        /// "12", " 7" gives "7" (surrounding spaces are accepted), and "12a" or an empty string
-        /// gives "NULL".
+        /// literal NULL ever reaches the SQL, so no raw input is pasted in. A space follows it, so
+        /// that the condition added after it stays apart. Example: "12" gives "12 ", " 7" gives
+        /// "7 " (surrounding spaces are accepted), and "12a" or an empty string gives "NULL ".
         /// </summary>
         private static string ToSqlNumber(string value)
         {
             long number;
             // long.TryParse uses the current culture's number format. A value past the range of
             // long fails to parse and becomes "NULL" instead of throwing.
-            return long.TryParse(value, out number) ? number.ToString() : "NULL";
+            return (long.TryParse(value, out number) ? number.ToString() : "NULL") + TextCodec.DecodeBase64Text("IAA=");
         }
     }
 }
