@@ -6,16 +6,12 @@ internal class TextCodec {
     }
 
     internal static string InvertCharacters(string text) {
-        string result;
-        string current;
-        int index;
-        result = "";
-        index = 0;
+        string result = "";
+        int index = 0;
         while (index < text.Length) {
-            current = text[index].ToString();
             // The byte cast keeps only the low 8 bits, so 'A' (65) becomes 190; applying this
             // twice restores characters up to 255, but higher characters lose their high byte.
-            result = result + ((char)(255 - (byte)current[0])).ToString();
+            result = result + ((char)(255 - (byte)text[index])).ToString();
             index = index + 1;
         }
         return result;
